@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Closes the application when clicked.
+/// </summary>
+public class QuitMenuScript : MonoBehaviour{
+	MeshRenderer texte;
+	Color startColor;
+	void Start () {
+		texte = GetComponentInChildren<MeshRenderer> ();
+		startColor = texte.material.color;
+	}
+	// Update is called once per frame
+	void Update () {
+		Ray ray = new Ray();
+		ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+		RaycastHit hitInfo = new RaycastHit();
+		
+		if(Input.GetMouseButtonDown(0) && collider.Raycast(ray,out hitInfo, 100.0f)){
+			Application.Quit(); 
+		}
+		//change color
+		if(collider.Raycast(ray,out hitInfo, 100.0f)){
+			Debug.DrawLine(ray.origin,hitInfo.point,Color.green,1.0f);
+			texte.material.color = new Color (0,0,49);
+		}else{
+			texte.material.color = startColor;
+		}
+	}
+}

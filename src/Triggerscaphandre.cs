@@ -1,0 +1,93 @@
+using UnityEngine;
+
+/// <summary>
+/// Depth meter stand. Only one can be owned, so the check is depthmeter &lt; 1.
+/// </summary>
+public class Triggerscaphandre : MonoBehaviour {
+    private bool Display;
+    private bool achat = false;
+    /// <summary>
+    /// The price is also written into the label text, so both must change together.
+    /// </summary>
+    public uint money = 50;
+    private PlayerSave save;
+    private string test = "achat";
+    void OnTriggerEnter()
+    {
+        Display = true;
+    }
+
+    void OnTriggerExit()
+    {
+        Display = false;
+    }
+
+
+    void OnGUI()
+    {
+        if (Display)
+        {
+            GUI.Window(0, new Rect(Screen.width / 2 - 150, Screen.height / 2 - 75, 300, 250), showGUI, test);
+        }
+    }
+    void showGUI(int i)
+    {
+        if (Display)
+        {
+            // The global save is read again on every GUI call, so coins spent at other stands are
+            // taken into account.
+            save = GlobalVarScript.save;
+            if (save.player.depthmeter < 1)
+            {
+                if (!achat)
+                {
+                    GUI.Label(new Rect(65, 40, 210, 70), "acheter le profondimetre pour 50 pieces ?\nAffiche la profondeur, utile quand on est en apnÃ©e");
+
+                    if (GUI.Button(new Rect(50, 150, 75, 30), "Oui"))
+                    {
+
+                        // The balance is checked before subtracting because money is unsigned.
+                        if (save.player.money >= money)
+                        {
+                            save.player.money = save.player.money - money;
+                            save.player.depthmeter++;
+                            // Closing the window and playing the sound happen only on a real
+                            // purchase.
+                            Display = false;
+                            audio.Play();
+                        }
+                        else
+                        {
+                            // achat is never reset here. After one shortage, this stand only shows
+                            // the shortage message until the scene reloads.
+                            achat = true;
+                        }
+                    }
+                    if (GUI.Button(new Rect(150, 150, 75, 30), "Non"))
+                    {
+                        Display = false;
+                    }
+                }
+                else
+                {
+                    GUI.Label(new Rect(65, 40, 210, 70), "pas assez de piece");
+                    if (GUI.Button(new Rect(50, 150, 75, 30), "Ok"))
+                    {
+                        Display = false;
+                    }
+                }
+            }
+            else
+            {
+                GUI.Label(new Rect(65, 40, 210, 70), "Vous avez dÃ©jÃ\u00A0 l'objet");
+                if (GUI.Button(new Rect(50, 150, 75, 30), "Ok"))
+                {
+                    Display = false;
+                }
+            }
+        }
+    }
+
+
+
+}
