@@ -15,22 +15,21 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original)
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			var source = (GameObject)original;
 			var map = new Dictionary<object, object>();
 			GameObject clone = CloneTree(source, null, map);
 			clone.name = source.name + "(Clone)";
 			foreach (var pair in map)
 				if (pair.Key is Component && !(pair.Key is Transform))
 					CopyFields((Component)pair.Key, (Component)pair.Value, map);
-			return original is GameObject ? clone : (Object)map[original];
+			return clone;
 		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			Object clone = Instantiate(original);
-			Transform t = (clone as GameObject ?? ((Component)clone).gameObject).transform;
-			t.position = position;
-			t.rotation = rotation;
+			var clone = (GameObject)Instantiate(original);
+			clone.transform.position = position;
+			clone.transform.rotation = rotation;
 			return clone;
 		}
 

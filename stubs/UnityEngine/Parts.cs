@@ -117,7 +117,6 @@ namespace UnityEngine
 				if (near > far)
 					return false;
 			}
-			hitInfo.distance = near;
 			hitInfo.point = ray.origin + ray.direction * near;
 			return true;
 		}
