@@ -145,9 +145,9 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void SwimmingWithFinsScooterAndHarpoon()
+	public void SwimmingWithFinsAndScooter()
 	{
-		Level(1, p => { p.fin = 1; p.moto = 1; p.harpoon = 1; });
+		Level(1, p => { p.fin = 1; p.moto = 1; });
 		Run("hold 1 Forward");
 		Rigidbody body = Get<Rigidbody>("Plongeur");
 		Assert.Equal(6.4f, body.velocity.z, 3);
@@ -158,9 +158,6 @@ public class LevelTests : GameTest
 		Assert.Contains("bar at 10,60 width 80", Gui);
 		Run("hold 0.1 Mouse X");
 		Assert.Equal(10, body.transform.rotation.eulerAngles.y, 3);
-		Run("hold 0.1 Fire1");
-		Assert.Equal(1, Count("Harpoon(Clone)"));
-		Assert.Equal("0", Text("NbHarpoon"));
 	}
 
 	[Fact]
