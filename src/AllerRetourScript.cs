@@ -24,7 +24,7 @@ public class AllerRetourScript : MonoBehaviour {
 		rotationArrive = Quaternion.LookRotation(positionDepart.position - positionArrive.position).eulerAngles;//on recupere les angles necessaires pour se retourner vers positionDepart
 		rotationDepart = Quaternion.LookRotation(positionArrive.position- positionDepart.position).eulerAngles;//on recupere les angles necessaires pour se retourner vers positionArrive
 		sens = true;//on commence à aller vers positionArrive
-		timer = Time.time;//on recupere le temps actuel en seconde
+		timer = 0;//le trajet commence
 		distance = Vector3.Distance (positionDepart.position, positionArrive.position);//on calcul la distance entre les deux positions
 		// With t = 1 the Lerp returns the target directly, so the object starts facing the arrival
 		// point.

@@ -99,8 +99,11 @@ public class PlayerSave : ISerializable
 		BinaryFormatter bFormatter = new BinaryFormatter();
 		bFormatter.Binder = new VersionDeserializationBinder();
 		Debug.Log("Reading Data");
-		data = (PlayerSave) bFormatter.Deserialize(streamRead);
-		streamRead.Close();
+		try {
+			data = (PlayerSave) bFormatter.Deserialize(streamRead);
+		} finally {
+			streamRead.Close();
+		}
 		return data;
 	}
 

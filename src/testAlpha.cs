@@ -37,6 +37,6 @@ public class testAlpha : MonoBehaviour {
 		
 		Debug.Log (alpha);
 		// Dividing by 255 maps the 0..255 counter into the 0..1 alpha range Color expects.
-		_material.SetColor ("_Color",new Color(255,0,0,alpha/255));
+		_material.SetColor ("_Color",new Color(1,0,0,alpha/255));
 	}
 }

@@ -213,6 +213,10 @@ public class LevelTests : GameTest
 		Run("wait 5");
 		Assert.InRange(Get<Transform>("FishP").position.x, -0.5f, 0.5f);
 		Assert.Equal(90, Get<Transform>("FishP").rotation.eulerAngles.y, 1);
+		// A fish that starts mid-game, away from its depart point, still swims its first leg.
+		var late = (GameObject)UnityEngine.Object.Instantiate(GameObject.Find("FishP"));
+		Run("wait 0.02");
+		Assert.InRange(late.transform.position.x, -5, -4.9f);
 		Run("wait 12");
 		Assert.True(Get<Transform>("FishP").position.x < 4);
 		Assert.InRange(Get<Transform>("FishP").rotation.eulerAngles.y, 268, 272);
