@@ -14,9 +14,8 @@ public class BackMenuScript: MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update (){
-		Ray ray = new Ray();
-		ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-		RaycastHit hitInfo = new RaycastHit();
+		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+		RaycastHit hitInfo;
 		
 		// The click and the hover tint both use the same raycast against this object's own
 		// collider.

@@ -12,10 +12,9 @@ public class MenuMenuScript :  MonoBehaviour{
 	}
 	// Update is called once per frame
 	void Update (){
-		Ray ray = new Ray();
 		// Rays come from the menu camera, since the menu hangs off that camera.
-		ray = menuCam.ScreenPointToRay(Input.mousePosition);
-		RaycastHit hitInfo = new RaycastHit();
+		Ray ray = menuCam.ScreenPointToRay(Input.mousePosition);
+		RaycastHit hitInfo;
 		
 		if(Input.GetMouseButtonDown(0) && collider.Raycast(ray,out hitInfo, 100.0f)){
 			// Time is set back to normal before leaving, because the pause menu stopped it.

@@ -43,9 +43,8 @@ public class MenuSaveScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Ray ray = new Ray();
-		ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-		RaycastHit hitInfo = new RaycastHit();
+		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+		RaycastHit hitInfo;
 		
 		//clic
 		if(Input.GetMouseButtonDown(0) && collider.Raycast(ray,out hitInfo, 100.0f)){

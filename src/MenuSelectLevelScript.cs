@@ -18,8 +18,6 @@ public class MenuSelectLevelScript :  MonoBehaviour{
 		
 		texte = GetComponentInChildren<TextMesh> ();
 		
-		save = new PlayerSave ();
-		// The new PlayerSave is replaced at once by the shared global save.
 		save = GlobalVarScript.save;
 		
 		texte.text =""+ save.levels [_lvlNum].Rpiece + "/" + save.levels [_lvlNum].NPiece;
@@ -27,9 +25,8 @@ public class MenuSelectLevelScript :  MonoBehaviour{
 	
 	// Update is called once per frame
 	void Update () {
-		Ray ray = new Ray();
-		ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-		RaycastHit hitInfo = new RaycastHit();
+		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+		RaycastHit hitInfo;
 		
 		//clic
 		if(Input.GetMouseButtonDown(0) && collider.Raycast(ray,out hitInfo, 100.0f)){

@@ -13,9 +13,8 @@ public class PlayMenuScript :  MonoBehaviour{
 	}
 	// Update is called once per frame
 	void Update (){
-		Ray ray = new Ray();
-		ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-		RaycastHit hitInfo = new RaycastHit();
+		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+		RaycastHit hitInfo;
 		
 		if(Input.GetMouseButtonDown(0) && collider.Raycast(ray,out hitInfo, 100.0f)){
 			if (!Application.isWebPlayer) {

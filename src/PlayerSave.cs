@@ -81,20 +81,18 @@ public class PlayerSave : ISerializable
 	public void Save(string name)
 	{
 
-		PlayerSave data = this;
 		// The file is <dataPath>/<name>.game. FileMode.Create overwrites any existing file.
 		Stream streamWrite = File.Open(System.IO.Path.Combine(Application.dataPath,(name + ".game")), FileMode.Create);
 		BinaryFormatter bFormatter = new BinaryFormatter();
 		bFormatter.Binder = new VersionDeserializationBinder();
 		Debug.Log("Writing Information");
-		bFormatter.Serialize(streamWrite, data);
+		bFormatter.Serialize(streamWrite, this);
 		streamWrite.Close();
 	}
 	public PlayerSave Load(string name )
 	{
-		PlayerSave data = new PlayerSave();
-		// FileMode.Open throws if the file does not exist. The instance created just above is
-		// replaced by the deserialized one.
+		PlayerSave data;
+		// FileMode.Open throws if the file does not exist.
 		Stream streamRead = File.Open(System.IO.Path.Combine(Application.dataPath,(name + ".game")), FileMode.Open);
 		BinaryFormatter bFormatter = new BinaryFormatter();
 		bFormatter.Binder = new VersionDeserializationBinder();
@@ -123,10 +121,9 @@ public sealed class VersionDeserializationBinder : SerializationBinder{
 		// its default lookup.
 		if (!string.IsNullOrEmpty(assemblyName) && !string.IsNullOrEmpty(typeName))
 		{
-			Type typeToDeserialize = null;
 			assemblyName = System.Reflection.Assembly.GetExecutingAssembly().FullName;
 			
-			typeToDeserialize = Type.GetType(String.Format("{0}, {1}", typeName, assemblyName));
+			Type typeToDeserialize = Type.GetType(String.Format("{0}, {1}", typeName, assemblyName));
 			
 			if (typeToDeserialize == null || Array.IndexOf(allowedTypes, typeToDeserialize) < 0)
 			{

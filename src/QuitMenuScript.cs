@@ -12,9 +12,8 @@ public class QuitMenuScript : MonoBehaviour{
 	}
 	// Update is called once per frame
 	void Update () {
-		Ray ray = new Ray();
-		ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-		RaycastHit hitInfo = new RaycastHit();
+		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+		RaycastHit hitInfo;
 		
 		if(Input.GetMouseButtonDown(0) && collider.Raycast(ray,out hitInfo, 100.0f)){
 			Application.Quit(); 

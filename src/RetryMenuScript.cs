@@ -14,9 +14,8 @@ public class RetryMenuScript :  MonoBehaviour{
 			}
 			// Update is called once per frame
 			void Update () {
-				Ray ray = new Ray();
-				ray = menuCam.ScreenPointToRay(Input.mousePosition);
-				RaycastHit hitInfo = new RaycastHit();
+				Ray ray = menuCam.ScreenPointToRay(Input.mousePosition);
+				RaycastHit hitInfo;
 				
 				if(Input.GetMouseButtonDown(0) && collider.Raycast(ray,out hitInfo, 100.0f)){
 					// Time must be set back to normal first, or the reloaded level would stay

@@ -14,9 +14,8 @@ public class SelectLevelMenuScript :  MonoBehaviour{
 			}
 			// Update is called once per frame
 			void Update () {
-				Ray ray = new Ray();
-				ray = menuCam.ScreenPointToRay(Input.mousePosition);
-				RaycastHit hitInfo = new RaycastHit();
+				Ray ray = menuCam.ScreenPointToRay(Input.mousePosition);
+				RaycastHit hitInfo;
 				
 				if(Input.GetMouseButtonDown(0) && collider.Raycast(ray,out hitInfo, 100.0f)){
 					// Sets time back to normal, since the in-level menu left the game paused.

@@ -21,9 +21,8 @@ public class ShopMenuScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
     {
-        Ray menuRay = new Ray();
-        menuRay = menuCam.ScreenPointToRay(Input.mousePosition);
-        RaycastHit hit= new RaycastHit();
+        Ray menuRay = menuCam.ScreenPointToRay(Input.mousePosition);
+        RaycastHit hit;
 
         // Time scale and cursor state are global and survive a scene load. They are reset first so
         // a paused game or a hidden, locked cursor does not follow the player into the shop.
