@@ -81,7 +81,7 @@ public class AllerRetourScript : MonoBehaviour {
 		}	
 		else {
 			// Once dead, the object gets gravity and leaves kinematic mode so physics takes over.
-			rigidbody.useGravity = ((!rigidbody.useGravity) ? true : true);
+			rigidbody.useGravity = true;
 			rigidbody.isKinematic = false;
 		}
 	}

@@ -16,7 +16,7 @@ public class HarpoonScript : MonoBehaviour {
 	/// up.
 	/// </summary>
 	void OnCollisionEnter (Collision reference){
-		var OtherObject = reference.gameObject.gameObject;
+		var OtherObject = reference.gameObject;
 		if (OtherObject.tag == "FishT"){
 			// GetComponent returns null when the tagged object lacks this script, which would
 			// throw on the next line.

@@ -55,7 +55,7 @@ public class InteractionScript : MonoBehaviour {
 	}
 	
 	void OnCollisionEnter (Collision reference){
-		var OtherObject = reference.gameObject.gameObject;
+		var OtherObject = reference.gameObject;
 		
 		//detect si le joueur rentre en collision avec qpq chose
 		if (OtherObject.tag == "Piece"){//piece de la map

@@ -7,7 +7,7 @@ using System.Runtime.Serialization;
 /// <summary>
 /// Save data written through GetObjectData under the keys "Player", "Levels" and "Nb".
 /// </summary>
-[System.SerializableAttribute]
+[System.Serializable]
 public class PlayerSave : ISerializable
 {
 
@@ -135,7 +135,7 @@ public sealed class VersionDeserializationBinder : SerializationBinder{
 	} 
 }//END CLASS VersionDeserializationBinder
 
-[System.SerializableAttribute]
+[System.Serializable]
 public class PlayerInfo
 {
 	/// <summary>
@@ -225,7 +225,7 @@ public class PlayerInfo
     }
 }
 
-[System.SerializableAttribute]
+[System.Serializable]
 public class LevelInfo{
 
 	public LevelInfo()

@@ -26,7 +26,7 @@ public class ScaphandreScript : MonoBehaviour {
         //Calcul de la rotation en fonction du mouvement de souris
         Quaternion xQuaternion = Quaternion.AngleAxis(rotationX, Vector3.up);
         Quaternion yQuaternion = Quaternion.AngleAxis(rotationY, Vector3.left);
-        this.transform.parent.transform.localRotation = init_rotate * xQuaternion;
+        this.transform.parent.localRotation = init_rotate * xQuaternion;
         this.transform.localRotation = init_rotate * yQuaternion;
     }
 }

@@ -131,7 +131,7 @@ public class plongeur_script : MonoBehaviour {
 				}
 			}
 		}
-		_nbHarpoon.text = string.Empty+nbHarpoon;
+		_nbHarpoon.text = ""+nbHarpoon;
 	}
 	
 	public void throwThing()

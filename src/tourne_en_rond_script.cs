@@ -32,8 +32,7 @@ public class tourne_en_rond_script : MonoBehaviour {
 		}
 		else
 		{
-			// Always ends with gravity on.
-			rigidbody.useGravity = (!rigidbody.useGravity) ? true: true ;
+			rigidbody.useGravity = true;
 		}
 	}
 }
