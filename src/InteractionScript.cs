@@ -59,12 +59,12 @@ public class InteractionScript : MonoBehaviour {
 		
 		//detect si le joueur rentre en collision avec qpq chose
 		if (OtherObject.tag == "Piece"){//piece de la map
-			var PieceScript = OtherObject.GetComponent<PieceScript>();
-			PieceScript.isCatch();
+			var pieceScript = OtherObject.GetComponent<PieceScript>();
+			pieceScript.isCatch();
 			OtherObject.renderer.enabled = false;
 			OtherObject.GetComponent<MeshCollider>().enabled = false;
 			OtherObject.transform.FindChild("Area Light").GetComponent<Light>().enabled = false;
-			PieceScript._isVisible = false;
+			pieceScript._isVisible = false;
 		}
 		if (OtherObject.tag == "FishT" || OtherObject.tag == "FishP"){//poisson bleu
 			time1 = Time.time;

@@ -11,7 +11,7 @@ public class TriggerHarpoon : MonoBehaviour {
     /// </summary>
     public uint money = 50;
     private PlayerSave save;
-    private string test = "Achat des harpons";
+    private string title = "Achat des harpons";
     void OnTriggerEnter()
     {
         Display = true;
@@ -26,7 +26,7 @@ public class TriggerHarpoon : MonoBehaviour {
     {
         if (Display)
         {
-            GUI.Window(0, new Rect(Screen.width / 2 - 150, Screen.height / 2 - 75, 300, 250), showGUI, test);
+            GUI.Window(0, new Rect(Screen.width / 2 - 150, Screen.height / 2 - 75, 300, 250), showGUI, title);
         }
     }
     void showGUI(int i)

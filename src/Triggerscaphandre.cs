@@ -11,7 +11,7 @@ public class Triggerscaphandre : MonoBehaviour {
     /// </summary>
     public uint money = 50;
     private PlayerSave save;
-    private string test = "achat";
+    private string title = "achat";
     void OnTriggerEnter()
     {
         Display = true;
@@ -27,7 +27,7 @@ public class Triggerscaphandre : MonoBehaviour {
     {
         if (Display)
         {
-            GUI.Window(0, new Rect(Screen.width / 2 - 150, Screen.height / 2 - 75, 300, 250), showGUI, test);
+            GUI.Window(0, new Rect(Screen.width / 2 - 150, Screen.height / 2 - 75, 300, 250), showGUI, title);
         }
     }
     void showGUI(int i)

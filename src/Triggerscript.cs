@@ -11,7 +11,7 @@ public class Triggerscript : MonoBehaviour {
     /// </summary>
     public uint money = 70;
     private PlayerSave save;
-    private string test = "Achat de la lampe";
+    private string title = "Achat de la lampe";
     void OnTriggerEnter()
     {
         Display = true;
@@ -27,7 +27,7 @@ public class Triggerscript : MonoBehaviour {
     {
         if (Display)
         {
-            GUI.Window(0, new Rect(Screen.width / 2 - 150, Screen.height / 2 - 75, 300, 250), showGUI, test);
+            GUI.Window(0, new Rect(Screen.width / 2 - 150, Screen.height / 2 - 75, 300, 250), showGUI, title);
         }
     }
     void showGUI(int i)

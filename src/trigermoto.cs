@@ -12,7 +12,7 @@ public class trigermoto : MonoBehaviour {
     /// </summary>
     public uint money = 150;
     private PlayerSave save;
-    private string test = "Achat de la Moto";
+    private string title = "Achat de la Moto";
     void OnTriggerEnter()
     {
         Display = true;
@@ -28,7 +28,7 @@ public class trigermoto : MonoBehaviour {
     {
         if (Display)
         {
-            GUI.Window(0, new Rect(Screen.width / 2 - 150, Screen.height / 2 - 75, 300, 250), showGUI, test);
+            GUI.Window(0, new Rect(Screen.width / 2 - 150, Screen.height / 2 - 75, 300, 250), showGUI, title);
         }
     }
     void showGUI(int i)

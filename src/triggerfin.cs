@@ -8,11 +8,11 @@ public class triggerfin : MonoBehaviour {
     private bool Display;
     private bool achat = false;
     /// <summary>
-    /// The price 200 also appears in the text of test, so both must change together.
+    /// The price 200 also appears in message, so both must change together.
     /// </summary>
     public uint money = 200;
     private PlayerSave save;
-    private string test = "acheter les palmes pour 200 pieces ? \nAugmente la vitesse";
+    private string message = "acheter les palmes pour 200 pieces ? \nAugmente la vitesse";
     private float time = 60;
     void Update()
     {
@@ -34,7 +34,7 @@ public class triggerfin : MonoBehaviour {
     {
         if (Display)
         {
-            // The window title is a literal here, and test is used as the body text instead.
+            // The window title is a literal here, and message is used as the body text instead.
             GUI.Window(0, new Rect(Screen.width / 2 - 150, Screen.height / 2 - 75, 300, 250), showGUI, "Achat des palmes");
         }
     }
@@ -49,7 +49,7 @@ public class triggerfin : MonoBehaviour {
             {
                 if (!achat)
                 {
-                    GUI.Label(new Rect(65, 40, 210, 70), test);
+                    GUI.Label(new Rect(65, 40, 210, 70), message);
 
                     if (GUI.Button(new Rect(50, 150, 75, 30), "Oui"))
                     {
@@ -76,10 +76,10 @@ public class triggerfin : MonoBehaviour {
                 }
                 else
                 {
-                    // This overwrites test for good, so the offer text cannot come back while this
-                    // object exists.
-                    test = "Pas assez de piece";
-                    GUI.Label(new Rect(65, 40, 210, 70), test);
+                    // This overwrites message for good, so the offer text cannot come back while
+                    // this object exists.
+                    message = "Pas assez de piece";
+                    GUI.Label(new Rect(65, 40, 210, 70), message);
                     if (GUI.Button(new Rect(50, 150, 75, 30), "Ok"))
                     {
                         Display = false;

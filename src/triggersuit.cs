@@ -17,7 +17,7 @@ public class triggersuit : MonoBehaviour {
 	private bool Display = false;
 	private bool achat = false;
 	private PlayerSave save;
-	private string test ="acheter la combinaison pour 150 pieces ?\nProtege le plongeur d'une blessure (ne fonctionne pas pour les mines)";
+	private string message ="acheter la combinaison pour 150 pieces ?\nProtege le plongeur d'une blessure (ne fonctionne pas pour les mines)";
 	private uint money = 150;
 	void OnGUI ()
 	{
@@ -33,7 +33,7 @@ public class triggersuit : MonoBehaviour {
 		if (save.player.wetsuit<2){
 		if (!achat)
 			{
-			GUI.Label (new Rect (65, 40, 210, 70), test);
+			GUI.Label (new Rect (65, 40, 210, 70), message);
 			if (GUI.Button (new Rect (50, 150, 75, 30), "Oui"))
 				{
 					// Only charges when the full price of 150 is available; otherwise switches to
@@ -54,8 +54,8 @@ public class triggersuit : MonoBehaviour {
 				}
 				else{
 				// Overwrites the offer text for good, so a later visit keeps showing this message.
-				test = "Pas assez de piece";
-				GUI.Label (new Rect (65, 40, 210, 70), test);
+				message = "Pas assez de piece";
+				GUI.Label (new Rect (65, 40, 210, 70), message);
 				if (GUI.Button (new Rect (50, 150, 75, 30), "Ok"))
 					{Display = false;}
 				
